@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Levelselction : MonoBehaviour {
+	public static int AssignTimerIndexvalue;
+	public static bool IsInappshowninLevel;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Settingspage : MonoBehaviour {
+	public static bool isMute;
+}

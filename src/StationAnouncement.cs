@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class StationAnouncement : MonoBehaviour {
+	public AudioSource[] _Allaudiosources;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Upgradepage : MonoBehaviour {
+	public static bool IsInappShownInUpgrade;
+}
