@@ -43,9 +43,9 @@ public class AllstationsContainer : MonoBehaviour
 	public bool rainactive;
 	public bool snowactive;
 	void Awake () {
-		// Integer Random.Range excludes its upper bound, so val is 1 to 5. Stations 5 and 8 always
+		// Integer Random.Range excludes its upper bound, so val is 1 to 6. Stations 5 and 8 always
 		// get snow or desert weather.
-		int val=Random.Range(1, 6);
+		int val=Random.Range(1, 7);
 	Obj=this;
         print(MainstationNumber + "MainstationNumber");
 		if(MainstationNumber==5)

@@ -42,14 +42,12 @@ public class Camfollow : MonoBehaviour {
 	{
 		if(_Engine.Enginespeed>5)
 		{
+			rot=Lookobj1.transform.position-transform.position;
+			Newdir=Quaternion.LookRotation(rot).eulerAngles;
 			// Inside FixedUpdate, deltaTime is the fixed step. For example, speed 20 with a 0.02 s
 			// step gives a lerp of 0.04.
 			transform.position=Vector3.Lerp(transform.position,Target[0].transform.position,_Engine.Enginespeed/10*Time.deltaTime);
-			// The rotation aims at the direction computed on the previous step, so it trails by
-			// one step.
 			transform.rotation=Quaternion.Lerp(transform.rotation,Quaternion.Euler(Newdir),1.5f*Time.deltaTime);
-			rot=Lookobj1.transform.position-transform.position;
-			Newdir=Quaternion.LookRotation(rot).eulerAngles;
 		}else{
 			rot=Lookobj.transform.position-transform.position;
 			Newdir=Quaternion.LookRotation(rot).eulerAngles;
