@@ -45,8 +45,8 @@ namespace UnityEngine
 		public static void Contact(GameObject a, GameObject b)
 		{
 			if (Physics.GetIgnoreLayerCollision(a.layer, b.layer)) return;
-			foreach (var c in a.comps.OfType<MonoBehaviour>().ToArray()) Send(c, "OnCollisionEnter", new Collision { transform = b.transform });
-			foreach (var c in b.comps.OfType<MonoBehaviour>().ToArray()) Send(c, "OnCollisionEnter", new Collision { transform = a.transform });
+			a.SendMessage("OnCollisionEnter", new Collision { transform = b.transform });
+			b.SendMessage("OnCollisionEnter", new Collision { transform = a.transform });
 		}
 
 		internal static void Load(string name)
