@@ -4,8 +4,7 @@ using System.Collections;
 public class Menumove : MonoBehaviour {
 	bool isstart;
 	void Start () {
-		// -1 is SleepTimeout.NeverSleep, so the screen stays on.
-		Screen.sleepTimeout=-1;
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		StartCoroutine(waitforstart());
 		// Raises Unity's angular speed cap so the torque can spin the body up to 50 rad/s.
 		GetComponent<Rigidbody>().maxAngularVelocity=50;
