@@ -16,12 +16,12 @@ public class Menu : MonoBehaviour {
 	/// Level numbers start at 1. For example, level 1 loads "Theme" plus ThemeNumber[0], so
 	/// ThemeNumber needs an entry for every level.
 	/// </summary>
-	public void GotoLevelNow(int LevelNumeber)
+	public void GotoLevelNow(int LevelNumber)
 	{
 		Levelscontainer.SetActive (false);
 		Loadingset.SetActive (true);
 		// Stored in a static before the load so the next scene can read it.
-		UIcontrols.LevelNumber=LevelNumeber;
-		Application.LoadLevel ("Theme"+ThemeNumber[LevelNumeber-1]);
+		UIcontrols.LevelNumber=LevelNumber;
+		Application.LoadLevel ("Theme"+ThemeNumber[LevelNumber-1]);
 	}
 }
