@@ -31,14 +31,14 @@ public class Camfollow : MonoBehaviour {
         if (IsCameraEnable) return;
 		if(Camview==3)
 		{
-			Camview1();
+			Camview3();
 		}
 		if(Camview==4)
 		{
-			Camview2();
+			Camview4();
 		}
 	}
-	void Camview1()
+	void Camview3()
 	{
 		if(_Engine.Enginespeed>5)
 		{
@@ -55,7 +55,7 @@ public class Camfollow : MonoBehaviour {
 			transform.rotation=Quaternion.Lerp(transform.rotation,Quaternion.Euler(Newdir),1.5f*Time.deltaTime);
 		}
 	}
-	void Camview2()
+	void Camview4()
 	{
         print(Camview + "Camview");
 		if(_Engine.Enginespeed>5)
